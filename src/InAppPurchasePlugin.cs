@@ -318,6 +318,7 @@ public class InAppPurchasePlugin : MonoBehaviour
 			}
 		}
 
+		Array.Resize(ref rtnValue, count);
 		return (count > 0) ? rtnValue : new ProductData[0];
 	}
 
