@@ -106,15 +106,15 @@ namespace UnityEngine
         {
             get
             {
-                string culture = CultureInfo.CurrentUICulture.Name;
-                switch (CultureInfo.CurrentUICulture.TwoLetterISOLanguageName)
+                CultureInfo culture = CultureInfo.CurrentUICulture;
+                switch (culture.TwoLetterISOLanguageName)
                 {
                     case "ja":
                         return SystemLanguage.Japanese;
                     case "ko":
                         return SystemLanguage.Korean;
                     case "zh":
-                        return culture == "zh-TW" || culture == "zh-HK" || culture.StartsWith("zh-Hant") ? SystemLanguage.ChineseTraditional : SystemLanguage.ChineseSimplified;
+                        return culture.Name == "zh-TW" || culture.Name == "zh-HK" || culture.Name.StartsWith("zh-Hant") ? SystemLanguage.ChineseTraditional : SystemLanguage.ChineseSimplified;
                     default:
                         return SystemLanguage.English;
                 }
