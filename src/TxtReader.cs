@@ -44,7 +44,7 @@ public class TxtReader : MonoBehaviour
 		string[] ret = { content };
 		if (SplitText.Length > 0)
 		{
-			ret = content.Split(SplitText[0]);
+			ret = content.Split(new string[] { SplitText }, System.StringSplitOptions.None);
 		}
 
 		return ret;
