@@ -139,9 +139,9 @@ public class InAppPurchasePlugin : MonoBehaviour
        
 
         JsonData jd = JsonMapper.ToObject<JsonData>(jsonReceive);
-        string productId = (string)jd["productID"].ToString();
+        string productId = jd["productID"].ToString();
         int quantity = Convert.ToInt32(jd["quantity"].ToString());
-        string receipt = (string)jd["receipt"].ToString();
+        string receipt = jd["receipt"].ToString();
         if (onCompletedTransaction != null)
         {
             onCompletedTransaction(productId, quantity, receipt);
@@ -302,11 +302,10 @@ public class InAppPurchasePlugin : MonoBehaviour
 	private static ProductData[] parseProductsSequence(string productsSequence)
 	{
 		string[] seq = productsSequence.Split(m_separator0.ToCharArray());
-		int itemCount = seq.Length;
 
 		char[] pSeparator = m_separator1.ToCharArray();
 
-		ProductData[] rtnValue = new ProductData[itemCount];
+		ProductData[] rtnValue = new ProductData[seq.Length];
 		int count = 0;
 		foreach (string item in seq)
 		{
