@@ -99,7 +99,7 @@ public class MyGameSetting : MonoBehaviour {
 
             int pos = Language_Type * 3 - 1;
 
-            bIap = int.Parse(loadGameSet[pos + 2]) == 1 ? true : false;
+            bIap = int.Parse(loadGameSet[pos + 2]) == 1;
 
             string[] a = loadGameSet[pos].Split(","[0]);
             string[] b = loadGameSet[pos + 1].Split(","[0]);
@@ -139,14 +139,14 @@ public class MyGameSetting : MonoBehaviour {
                 string[] details2 = split[i].Split("#"[0]);
                 if (details2.Length == 2)
                 {
-                    if (iap.ContainsKey(int.Parse(details2[1].ToString())))
+                    if (iap.ContainsKey(int.Parse(details2[1])))
                     {
                         Debug.Log("already have iap : " + split[i]);
                     }
                     else
                     {
                         string key = string.IsNullOrEmpty(iapLastName) ? string.Empty : iapLastName + ".";
-                        iap.Add(int.Parse(details2[1].ToString()), key + details2[0]);
+                        iap.Add(int.Parse(details2[1]), key + details2[0]);
                     }
                 }
                 else
