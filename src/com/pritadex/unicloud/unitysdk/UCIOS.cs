@@ -11,7 +11,7 @@ namespace com.pritadex.unicloud.unitysdk
 	public class UCIOS : IUniCloud {
 
 		[DllImport("__Internal")]
-		static extern void __Unalisa_launchApp(string appToken, string enviroment, string logLevel);
+		static extern void __Unalisa_launchApp(string appToken, string environment, string logLevel);
 
 		[DllImport("__Internal")]
 		static extern void __Unalisa_trackEvent(string eventToken, string jsonParameter);
@@ -34,10 +34,10 @@ namespace com.pritadex.unicloud.unitysdk
 		public UCIOS(){			
 		}
 		
-		public void launchApp (string appToken, UCUtil.Environment enviroment, UCUtil.LogLevel logLevel, Dictionary<string, string> launchParams = null)
+		public void launchApp (string appToken, UCUtil.Environment environment, UCUtil.LogLevel logLevel, Dictionary<string, string> launchParams = null)
 		{
 			// Enum names are sent lowercased, the same as on Android.
-			__Unalisa_launchApp(appToken, enviroment.ToString().ToLower(), logLevel.ToString().ToLower());
+			__Unalisa_launchApp(appToken, environment.ToString().ToLower(), logLevel.ToString().ToLower());
 		}
 		
 		public void trackEvent (string eventToken, Dictionary<string, string> parameter = null)
